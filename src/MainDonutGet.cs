@@ -660,7 +660,7 @@ public class MainDonutGet : MonoBehaviour
 		Color fadeColor = fadeOverlay.renderer.material.color;
 		fadeColor.a = 0.0f;
 		
-		iTween.ColorTo(fadeOverlay, iTween.Hash("color", fadeColor, "time", 0.7f, "delay", 0.0f, "onComplete", "FadeInComplete"));
+		iTween.ColorTo(fadeOverlay, iTween.Hash("color", fadeColor, "time", 0.7f, "delay", 0.0f, "onComplete", "FadeInComplete", "oncompletetarget", gameObject));
 	}
 	
 	public void FadeInComplete () {

@@ -57,6 +57,8 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
+			// what was destroyed between frames is gone before the next one
+			Flush();
 			frameCount++;
 			Time.time = frameCount * Time.deltaTime;
 			List<Action> due = answers;
@@ -85,6 +87,11 @@ namespace UnityEngine
 				}
 			}
 			Input.Move();
+			Flush();
+		}
+
+		static void Flush()
+		{
 			doomed.ToList().ForEach( obj => obj.Dispose() );
 			doomed.Clear();
 		}

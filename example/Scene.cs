@@ -45,6 +45,10 @@ public static class Scene
 		{
 			Make( name, null, ui ).AddComponent<Collider>();
 		}
+		// the login label stands just below the login button
+		LockToAnchor loginLock = GameObject.Find( "LoginLabel" ).AddComponent<LockToAnchor>();
+		loginLock.anchorObject = GameObject.Find( "ButtonLogin" );
+		loginLock.offsetY = -0.5F;
 		Make( "IABAndroidManager", null, ui ).AddComponent<IABAndroidManager>();
 		
 		GameObject main = Make( "MainDonutGet", null, Vector3.zero );

@@ -380,6 +380,11 @@ public class JobTests : Game
 	[Fact]
 	public void LockToAnchorPlacesAtTheAnchorPlusTheOffset()
 	{
+		// the scene's login label, just below the login button
+		Vector3 button = GameObject.Find( "ButtonLogin" ).transform.position;
+		Assert.Equal( Show( button + new Vector3( 0, -0.5F, 0 ) ), Show( GameObject.Find( "LoginLabel" ).transform.position ) );
+		
+		// with a UI camera, also shifted by its parent's offset from that camera
 		Engine.Reset();
 		GameObject anchor = new GameObject( "Anchor" );
 		anchor.transform.position = new Vector3( 1, 2, 0 );
@@ -387,23 +392,15 @@ public class JobTests : Game
 		panel.transform.position = new Vector3( 0, 0, 5 );
 		GameObject uiCamera = new GameObject( "UICamera" );
 		uiCamera.transform.position = new Vector3( 0, 0, -5 );
-		LockToAnchor plain = Lock( anchor, panel, null );
-		LockToAnchor seen = Lock( anchor, panel, uiCamera.AddComponent<Camera>() );
-		Engine.Begin();
-		Assert.Equal( "1.50 1.00 0.00", Show( plain.transform.position ) );
-		Assert.Equal( "1.50 1.00 10.00", Show( seen.transform.position ) );
-	}
-	
-	static LockToAnchor Lock( GameObject anchor, GameObject panel, Camera uiCamera )
-	{
 		GameObject locked = new GameObject( "Locked" );
 		locked.transform.parent = panel.transform;
 		LockToAnchor lockToAnchor = locked.AddComponent<LockToAnchor>();
 		lockToAnchor.anchorObject = anchor;
 		lockToAnchor.offsetX = 0.5F;
 		lockToAnchor.offsetY = -1F;
-		lockToAnchor.uiCamera = uiCamera;
-		return lockToAnchor;
+		lockToAnchor.uiCamera = uiCamera.AddComponent<Camera>();
+		Engine.Begin();
+		Assert.Equal( "1.50 1.00 10.00", Show( locked.transform.position ) );
 	}
 	
 	[Fact]

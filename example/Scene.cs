@@ -62,6 +62,10 @@ public static class Scene
 		mainScript.menuGameMenu = Menu( "MenuGameMenu" );
 		mainScript.menuScreenBuy = Menu( "MenuScreenBuy" );
 		mainScript.menuScreenThanks = Menu( "MenuScreenThanks" );
+		// the game-over menu starts off to the right, where its MenuEnterFromRight brings it in from
+		StartAtPosition startAtPosition = mainScript.menuGameOver.AddComponent<StartAtPosition>();
+		startAtPosition.startX = 10;
+		startAtPosition.startY = ui.y;
 		ScreenGameOver screenGameOver = mainScript.menuGameOver.AddComponent<ScreenGameOver>();
 		screenGameOver.scoreLabel = Make( "ScoreLabel", mainScript.menuGameOver, ui ).AddComponent<UILabel>();
 		mainScript.donutsGettedLabel = Make( "DonutsGettedLabel", null, ui ).AddComponent<UILabel>();

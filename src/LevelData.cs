@@ -69,8 +69,8 @@ public class LevelData : MonoBehaviour
 	public void ResumeLevel()
 	{
 		levelRunning = true;
-		// The loop started earlier has ended only if a tick has run since StopLevel; otherwise a
-		// second loop runs alongside it.
+		// Ends the loop that may still be waiting out its step, so that only one runs.
+		StopAllCoroutines();
 		StartCoroutine( RunStep() );
 	}
 	

@@ -33,8 +33,8 @@ public class MainTitle : MonoBehaviour
         if (accel.sqrMagnitude > 1)
             accel.Normalize ();
 
-        var _x = -4f + (accel.x * 8f); // from, to
-        var _y = -3f + (accel.y * 6f);
+        var _x = -4f + ((accel.x + 1f) * 4f); // from, to
+        var _y = -3f + ((accel.y + 1f) * 3f);
         
         var randomAngles = new Vector3(_x, _y, 0);
        transform.eulerAngles = randomAngles;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Stores a start position; Start builds the vector but never applies it.
+/// Places its object at (startX, startY) when it starts.
 /// </summary>
 public class StartAtPosition : MonoBehaviour
 {
@@ -16,6 +16,7 @@ public class StartAtPosition : MonoBehaviour
 	void Start ()
 	{
 		Vector3 _position = new Vector3( startX, startY, 0 );
+		transform.position = _position;
 	}
 	
 	// Update is called once per frame

@@ -80,9 +80,9 @@ namespace UnityEngine
 				{
 					routines.Remove( routine );
 				}
-				else if ( frameCount >= routine.frame && Time.time >= routine.time - 0.0001f )
+				// one stopped earlier in this frame is no longer in the list
+				else if ( frameCount >= routine.frame && Time.time >= routine.time - 0.0001f && routines.Remove( routine ) )
 				{
-					routines.Remove( routine );
 					Step( routine );
 				}
 			}
@@ -133,6 +133,11 @@ namespace UnityEngine
 		internal static void Run( MonoBehaviour owner, IEnumerator body )
 		{
 			Step( new Routine { owner = owner, body = body } );
+		}
+
+		internal static void Stop( MonoBehaviour owner )
+		{
+			routines.RemoveAll( routine => routine.owner == owner );
 		}
 
 		static void Step( Routine routine )

@@ -304,6 +304,12 @@ namespace UnityEngine
 		{
 			Engine.Run( this, routine );
 		}
+
+		// Ends this component's coroutines, the one waiting included.
+		public void StopAllCoroutines()
+		{
+			Engine.Stop( this );
+		}
 	}
 
 	public sealed class Transform : Component

@@ -33,14 +33,14 @@ public class JobTests : Game
 	[Fact]
 	public void TheTitleTiltsWithTheAccelerometer()
 	{
-		Input.acceleration = new Vector3( -0.5F, 0.5F, 0 );
+		Input.acceleration = new Vector3( -0.25F, 0.75F, 0 );
 		Run( 1 );
-		Assert.Equal( "0.00 0.00 0.00", Show( GameObject.Find( "MainTitle" ).transform.eulerAngles ) );
+		Assert.Equal( "1.00 2.25 0.00", Show( GameObject.Find( "MainTitle" ).transform.eulerAngles ) );
 		
 		// a reading longer than one is clamped to length one
 		Input.acceleration = new Vector3( -3F, 0, 0 );
 		Run( 1 );
-		Assert.Equal( "4.00 -3.00 0.00", Show( GameObject.Find( "MainTitle" ).transform.eulerAngles ) );
+		Assert.Equal( "4.00 0.00 0.00", Show( GameObject.Find( "MainTitle" ).transform.eulerAngles ) );
 	}
 	
 	[Fact]
@@ -220,7 +220,7 @@ public class JobTests : Game
 		Press( "PauseGame" );
 		float y = Items[ 0 ].transform.position.y, x = player.transform.position.x;
 		Input.SetKey( "left", true );
-		Run( 120 );
+		Run( 45 );
 		Assert.Equal( y, Items[ 0 ].transform.position.y );
 		Assert.Single( Items );
 		Assert.Equal( x, player.transform.position.x );
@@ -234,6 +234,12 @@ public class JobTests : Game
 		Assert.Equal( 2, Items.Count );
 		Assert.Equal( "music_stage1", Music );
 		Assert.False( main.GetParticleFire().isPaused );
+		
+		// a pause shorter than a step's wait: the next step still comes a whole wait after the resume
+		Run( 88 );
+		Assert.Equal( 2, level.currentStep );
+		Run( 1 );
+		Assert.Equal( 3, level.currentStep );
 	}
 	
 	[Fact]
@@ -378,11 +384,12 @@ public class JobTests : Game
 	}
 	
 	[Fact]
-	public void LockToAnchorPlacesAtTheAnchorPlusTheOffset()
+	public void TheScenesAnchorAndStartPositionPlaceTheirObjects()
 	{
-		// the scene's login label, just below the login button
+		// the scene's login label, just below the login button; the game-over menu, off to the right
 		Vector3 button = GameObject.Find( "ButtonLogin" ).transform.position;
 		Assert.Equal( Show( button + new Vector3( 0, -0.5F, 0 ) ), Show( GameObject.Find( "LoginLabel" ).transform.position ) );
+		Assert.Equal( "10.00 -100.00 0.00", Show( main.menuGameOver.transform.position ) );
 		
 		// with a UI camera, also shifted by its parent's offset from that camera
 		Engine.Reset();

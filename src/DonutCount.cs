@@ -149,7 +149,10 @@ public class DonutCount : MonoBehaviour
 			_col.a = 0.5F;
 		}
 		
-		myMaterial = new Material( uiLabelScript.material );
+		if ( myMaterial == null )
+		{
+			myMaterial = new Material( uiLabelScript.material );
+		}
 		myMaterial.color = _col;
 		
 		uiLabelScript.material = myMaterial;
@@ -170,8 +173,12 @@ public class DonutCount : MonoBehaviour
 	{
 		Color _col = new Color( 1, 1, 1, ringObject.renderer.material.color.a );
 			
-		// A new material per call keeps the label's alpha change off the shared material.
-		myMaterial = new Material( uiLabelScript.material );
+		// The first call copies the label's material, keeping the alpha change off the shared
+		// material; later calls reuse that copy.
+		if ( myMaterial == null )
+		{
+			myMaterial = new Material( uiLabelScript.material );
+		}
 		myMaterial.color = _col;
 			
 		uiLabelScript.material = myMaterial;
@@ -184,8 +191,9 @@ public class DonutCount : MonoBehaviour
 	
 	public void Die()
 	{
-		// Destroys the ring's instanced material alongside the object.
+		// Destroys the ring's instanced material and the label's copy alongside the object.
 		DestroyImmediate(	ringObject.renderer.materials[ 0 ] );
+		Destroy( myMaterial );
 		Destroy( gameObject );
 	}
 }

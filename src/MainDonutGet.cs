@@ -111,6 +111,31 @@ public class MainDonutGet : MonoBehaviour
 			settingTouchControl = Convert.ToBoolean(PlayerPrefs.GetInt("touchControl"));
 		}
 
+		if (Application.isEditor) {
+			PLATFORM = "editor";
+		}
+		if (Application.platform == RuntimePlatform.IPhonePlayer) {
+			PLATFORM = "ios";
+		}
+		if (Application.platform == RuntimePlatform.Android) {
+			PLATFORM = "android";
+		}
+		if (Application.platform == RuntimePlatform.FlashPlayer) {
+			PLATFORM = "flash";
+		}
+		if (Application.platform == RuntimePlatform.OSXPlayer) {
+			PLATFORM = "osx";
+		}
+		if (Application.platform == RuntimePlatform.WindowsPlayer) {
+			PLATFORM = "windows";
+		}
+		if (Application.platform == RuntimePlatform.OSXWebPlayer) {
+			PLATFORM = "osxWeb";
+		}
+		if (Application.platform == RuntimePlatform.WindowsWebPlayer) {
+			PLATFORM = "windowsWeb";
+		}
+
 		if (PlayerPrefs.HasKey("totalPlays"))
 		{
 			TOTAL_PLAYS = PlayerPrefs.GetInt("totalPlays");
@@ -173,31 +198,6 @@ public class MainDonutGet : MonoBehaviour
 		
 		ixvobexAnalytics = (IxvobexAnalytics)gameObject.AddComponent("IxvobexAnalytics");
 		
-		if (Application.isEditor) {
-			PLATFORM = "editor";
-		}
-		if (Application.platform == RuntimePlatform.IPhonePlayer) {
-			PLATFORM = "ios";
-		}
-		if (Application.platform == RuntimePlatform.Android) {
-			PLATFORM = "android";
-		}
-		if (Application.platform == RuntimePlatform.FlashPlayer) {
-			PLATFORM = "flash";
-		}
-		if (Application.platform == RuntimePlatform.OSXPlayer) {
-			PLATFORM = "osx";
-		}
-		if (Application.platform == RuntimePlatform.WindowsPlayer) {
-			PLATFORM = "windows";
-		}
-		if (Application.platform == RuntimePlatform.OSXWebPlayer) {
-			PLATFORM = "osxWeb";
-		}
-		if (Application.platform == RuntimePlatform.WindowsWebPlayer) {
-			PLATFORM = "windowsWeb";
-		}
-
 		// INIT IN-GAME PURCHASING
 		
 		if (PLATFORM == "android") {
@@ -1403,7 +1403,7 @@ public class MainDonutGet : MonoBehaviour
 		
 		// if tilt angle encroaches on screen center use move player left or right
 		if (playerAcceleration < -0.05f) {
-			playerScript.keyHitLeft = true;
+			playerScript.keyHitRight = true;
 			if (playerScript.playerState == PlayerStates.STAND || 
 					playerScript.playerState == PlayerStates.WALK || 
 					playerScript.playerState == PlayerStates.JUMP_UP || 

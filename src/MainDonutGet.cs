@@ -389,8 +389,8 @@ public class MainDonutGet : MonoBehaviour
 		GameObject[] items = GameObject.FindGameObjectsWithTag("item");
 		itemList = new List<GameObject>();
         for (int i = 0; i < items.Length; i++) {
-			Donut tempCookie = (Donut)items[i].GetComponent(typeof(Donut));
-			tempCookie.Deactivate();
+			Donut tempDonut = (Donut)items[i].GetComponent(typeof(Donut));
+			tempDonut.Deactivate();
 		}
 		
 		levelData = (LevelData)gameObject.AddComponent("LevelData");
@@ -438,9 +438,9 @@ public class MainDonutGet : MonoBehaviour
 			Destroy(currentStageSet);
 			GameObject[] items = GameObject.FindGameObjectsWithTag("item");
 	        for (int i = 0; i < items.Length; i++) {
-				Donut tempCookie = (Donut)items[i].GetComponent(typeof(Donut));
-				if (tempCookie) {
-					tempCookie.Die();
+				Donut tempDonut = (Donut)items[i].GetComponent(typeof(Donut));
+				if (tempDonut) {
+					tempDonut.Die();
 				} else {
 					Debris tempDebris = (Debris)items[i].GetComponent(typeof(Debris));
 					if (tempDebris) {
@@ -469,9 +469,9 @@ public class MainDonutGet : MonoBehaviour
 			Destroy(currentStageSet);
 			GameObject[] items = GameObject.FindGameObjectsWithTag("item");
             for (int i = 0; i < items.Length; i++) {
-				Donut tempCookie = (Donut)items[i].GetComponent(typeof(Donut));
-				if (tempCookie) {
-					tempCookie.Die();
+				Donut tempDonut = (Donut)items[i].GetComponent(typeof(Donut));
+				if (tempDonut) {
+					tempDonut.Die();
 				} else {
 					Debris tempDebris = (Debris)items[i].GetComponent(typeof(Debris));
 					if (tempDebris) {
@@ -702,9 +702,9 @@ public class MainDonutGet : MonoBehaviour
 		
 		GameObject[] items = GameObject.FindGameObjectsWithTag("item");
         for (int i = 0; i < items.Length; i++) {
-			Donut tempCookie = (Donut)items[i].GetComponent(typeof(Donut));
-			if (tempCookie) {
-				tempCookie.Deactivate();
+			Donut tempDonut = (Donut)items[i].GetComponent(typeof(Donut));
+			if (tempDonut) {
+				tempDonut.Deactivate();
 			} else {
 				Debris tempDebris = (Debris)items[i].GetComponent(typeof(Debris));
 				if (tempDebris) {
@@ -729,9 +729,9 @@ public class MainDonutGet : MonoBehaviour
 		
 		GameObject[] items = GameObject.FindGameObjectsWithTag("item");
         for (int i = 0; i < items.Length; i++) {
-			Donut tempCookie = (Donut)items[i].GetComponent(typeof(Donut));
-			if (tempCookie) {
-				tempCookie.Activate();
+			Donut tempDonut = (Donut)items[i].GetComponent(typeof(Donut));
+			if (tempDonut) {
+				tempDonut.Activate();
 			} else {
 				Debris tempDebris = (Debris)items[i].GetComponent(typeof(Debris));
 				if (tempDebris) {
@@ -1237,12 +1237,12 @@ public class MainDonutGet : MonoBehaviour
 		for (int i=0; i<playerScript.hitPoints.Length; i++) {
 
 			if (Physics.Raycast(player.transform.position + playerScript.hitPoints[i], Vector3.forward, out hit, 6)) {
-				Donut tempCookie = (Donut)hit.collider.gameObject.GetComponent(typeof(Donut));
-				if (tempCookie && !(tempCookie.hitGround) && playerScript.playerState != PlayerStates.FALL
+				Donut tempDonut = (Donut)hit.collider.gameObject.GetComponent(typeof(Donut));
+				if (tempDonut && !(tempDonut.hitGround) && playerScript.playerState != PlayerStates.FALL
 					&& playerScript.playerState != PlayerStates.GETUP
 					&& playerScript.playerState != PlayerStates.HURT) { 
 					// found donut
-					tempCookie.Collect();
+					tempDonut.Collect();
 
 					soundScript.PlayDonutSound();
 					playerScript.Eat();
@@ -1285,7 +1285,7 @@ public class MainDonutGet : MonoBehaviour
 
 					// donut collect flash
 					UnityEngine.Object donutFlashObj = Resources.Load("DonutCollectPrefab");
-					Vector3 vecDonutFlash = new Vector3(tempCookie.transform.position.x, tempCookie.transform.position.y, player.transform.position.z - 0.1f);
+					Vector3 vecDonutFlash = new Vector3(tempDonut.transform.position.x, tempDonut.transform.position.y, player.transform.position.z - 0.1f);
 					GameObject donutFlashInst = (GameObject)Instantiate(donutFlashObj, vecDonutFlash, Quaternion.identity);
 
 					RemoveItemFromList(hit.collider.gameObject);
@@ -1316,9 +1316,9 @@ public class MainDonutGet : MonoBehaviour
 	
 	void ItemCheckGround () {
 		for (int i=0; i<itemList.Count; i++) {
-			Donut tempCookie = (Donut)itemList[i].GetComponent(typeof(Donut));
-			if (tempCookie) {
-				if (tempCookie.hitGround) {
+			Donut tempDonut = (Donut)itemList[i].GetComponent(typeof(Donut));
+			if (tempDonut) {
+				if (tempDonut.hitGround) {
 					RemoveItemFromList(itemList[i]);
 				}
 			} else {

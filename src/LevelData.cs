@@ -117,8 +117,7 @@ public class LevelData : MonoBehaviour
 			// Steps without a speed keep the previous runSpeed, and an unrecognised name is
 			// ignored the same way.
 			if (newSpeed != null) {
-				string value = newSpeed;
-				switch (value)
+				switch (newSpeed)
 				{
 				case "superSlow":
 					runSpeed = superSlow;

@@ -36,15 +36,13 @@ public class ScreenGameOver : MonoBehaviour
 	{
 		Debug.Log( "ShowScore" );
 		currentDonutCount = 0;
-		int _donutCount = 0;
-		_donutCount = score;
 		
 		 // start numbers at zero
 		scoreLabel.text = currentDonutCount+TEXT_DONUTS;
 		
 		iTween.ValueTo( gameObject, iTween.Hash(
 				"from", currentDonutCount, //value to change start from
-				"to", _donutCount, //value change to when completed
+				"to", score, //value change to when completed
 				"onupdatetarget", gameObject, //what GameObject will the "onupdate" method belong to
 				"onupdate", "DonutCountUpdate", // what "method" should be called? our method in this file below
 				"oncompletetarget", gameObject,

@@ -36,7 +36,7 @@ public class MainTitle : MonoBehaviour
         var _x = -4f + ((accel.x + 1f) * 4f); // from, to
         var _y = -3f + ((accel.y + 1f) * 3f);
         
-        var randomAngles = new Vector3(_x, _y, 0);
-       transform.eulerAngles = randomAngles;
+        var tiltAngles = new Vector3(_x, _y, 0);
+       transform.eulerAngles = tiltAngles;
     }
 }

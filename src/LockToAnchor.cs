@@ -54,8 +54,6 @@ public class LockToAnchor : MonoBehaviour
 			// Shifts by the parent's offset from the camera to map the anchor into this
 			// hierarchy's space.
 			_tempAnchor += this.transform.parent.transform.position - uiCamera.transform.position;
-			
-			Vector3 _tempParent = this.transform.parent.transform.position - uiCamera.transform.position;
 		}
 		
 		transform.position = _tempAnchor;

@@ -760,10 +760,6 @@ public class MainDonutGet : MonoBehaviour
 	}
 	
 	public void ShowMenuMore () {
-		string ixvobexPlatform = PLATFORM;
-		string ixvobexGame = "donutgetmobile";
-		string ixvobexEvent = "clickMoreGames";
-		string ixvobexCategory = "donutget";
 		string ixvobexFullPath = "http://games.example/more";
 		Application.OpenURL(ixvobexFullPath);
 		
@@ -773,10 +769,6 @@ public class MainDonutGet : MonoBehaviour
 	}
 	
 	public void ClickIxvobexLogo () {
-		string ixvobexPlatform = PLATFORM;
-		string ixvobexGame = "donutgetmobile";
-		string ixvobexEvent = "clickIxvobex";
-		string ixvobexCategory = "donutget";
 		string ixvobexFullPath = "http://studio.example/";
 		Application.OpenURL(ixvobexFullPath);
 
@@ -1388,8 +1380,6 @@ public class MainDonutGet : MonoBehaviour
 		
 		dir.x = Input.acceleration.y;
 		
-		float acceleration = 1.0f;
-		Vector3 forward = Vector3.zero;
 		// normalize acceleration vector to unit length
 		if (dir.sqrMagnitude > 1) {
 			dir.Normalize();
